@@ -36,7 +36,7 @@ public class Enemy : MonoBehaviour
 	{
 		maxDistanceToGibson = 3;
 		// Speed rises with elapsed play time: after 150 seconds it is twice defaultSpeed.
-		currentSpeed = defaultSpeed * (1 + Simulator.timerContinuous / 150);
+		currentSpeed = (float) (defaultSpeed * (1 + Simulator.timerContinuous / 150));
 		gibsonPoint = new Vector3(0, 1, 0);
 		thisTransform = transform;
 		FollowRandom();
@@ -81,7 +81,7 @@ public class Enemy : MonoBehaviour
 		// Beyond 3 units from the centre point the enemy always heads back toward it at base
 		// speed.
 		if (distanceToGibson > maxDistanceToGibson) {
-			currentSpeed = defaultSpeed * (1 + Simulator.timerContinuous / 150);
+			currentSpeed = (float) (defaultSpeed * (1 + Simulator.timerContinuous / 150));
 			refPoint = gibsonPoint;
 			direction = (refPoint - thisTransform.position).normalized;
 		}
@@ -95,7 +95,7 @@ public class Enemy : MonoBehaviour
 				if (collision.transform.gameObject.layer == 10 || collision.transform.gameObject.layer == 13)
 					direction = (thisTransform.position - colTransform.position).normalized;
 
-			currentSpeed = defaultSpeed * (1 + Simulator.timerContinuous / 150) * 1.5f;
+			currentSpeed = (float) (defaultSpeed * (1 + Simulator.timerContinuous / 150) * 1.5f);
 		}
 	}
 
@@ -107,7 +107,7 @@ public class Enemy : MonoBehaviour
 			FollowGibson();
 		else
 			FollowRandom();
-		currentSpeed = defaultSpeed * (1 + Simulator.timerContinuous / 150);
+		currentSpeed = (float) (defaultSpeed * (1 + Simulator.timerContinuous / 150));
 	}
 
 	public virtual void MoveAwayGibson()
@@ -251,7 +251,7 @@ public class Enemy : MonoBehaviour
 		// Runs at the end of the reversed teleport clip, speed -1, to return to idle.
 		if (animation["teleport_mod"].speed == -1) {
 			gameObject.animation.Play("idle");
-			currentSpeed = defaultSpeed * (1 + Simulator.timerContinuous / 150);
+			currentSpeed = (float) (defaultSpeed * (1 + Simulator.timerContinuous / 150));
 		}
 	}
 

@@ -1,0 +1,46 @@
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Runs the game as the example joins it, from a fresh process-like state, and gives what it printed.
+public static class Host
+{
+	public static StringWriter output;
+
+	public static void Fresh(string culture = "en-US")
+	{
+		CultureInfo.CurrentCulture = new CultureInfo(culture);
+		typeof(GameManager).GetField("isInitialized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+		TextLibrary.isInitialized = false;
+		WindowManager.isInitialized = false;
+		EffectManager.isSoundEnabled = true;
+		PlayerPrefs.values.Clear();
+		OpenFeintController.submittedScores.Clear();
+		Application.internetReachability = NetworkReachability.NotReachable;
+		EnemyManager.max_enemies_alive = 4;
+		Time.timeScale = 1;
+		Player.quit = false;
+		UnityEngine.Random.seed = 7;
+		output = new StringWriter();
+		Player.output = output;
+	}
+
+	public static void Start(string culture = "en-US")
+	{
+		Fresh(culture);
+		Program.Start();
+	}
+
+	// Runs the commands and returns what they printed.
+	public static string Run(params string[] commands)
+	{
+		output.GetStringBuilder().Clear();
+		foreach (string c in commands)
+			Program.Run(c);
+		return output.ToString();
+	}
+}
