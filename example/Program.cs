@@ -105,7 +105,7 @@ public static class Program
 			if (mesh)
 				s.AppendLine("textmesh " + Quote(mesh.text));
 			Renderer renderer = o.renderer;
-			if (renderer && renderer.enabled && Camera.main) {
+			if (renderer && renderer.enabled && Camera.main && Camera.main.Sees(renderer.bounds)) {
 				Vector3 p = Camera.main.WorldToScreenPoint(o.transform.position);
 				s.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} at {1:0} {2:0}", o.name, p.x, UnityEngine.Screen.height - p.y));
 			}

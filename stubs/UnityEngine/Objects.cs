@@ -100,7 +100,7 @@ namespace UnityEngine
 			Component c = (Component) Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			components.Add(c);
-			if (Player.objects.Contains(this) && isActive && c is MonoBehaviour)
+			if (!Player.building && Player.objects.Contains(this) && isActive && c is MonoBehaviour)
 				Player.Send((MonoBehaviour) c, "Awake");
 			return c;
 		}

@@ -22,6 +22,7 @@ namespace UnityEngine
 		static Dictionary<int, Action> levels = new Dictionary<int, Action>();
 		static int pendingLevel = -1;
 		public static bool quit;
+		internal static bool building;
 
 		internal class Invocation
 		{
@@ -54,7 +55,7 @@ namespace UnityEngine
 
 		public static void LoadLevelNow(int index)
 		{
-			foreach (GameObject o in objects)
+			foreach (GameObject o in objects.ToArray())
 				Destroyed(o);
 			objects.Clear();
 			invokes.Clear();
@@ -64,7 +65,12 @@ namespace UnityEngine
 			pendingLevel = -1;
 			Application.loadedLevel = index;
 			Print("level " + index);
-			levels[index]();
+			building = true;
+			try {
+				levels[index]();
+			} finally {
+				building = false;
+			}
 			foreach (GameObject o in objects.ToArray())
 				if (o.transform.parent == null)
 					o.Awaken();
