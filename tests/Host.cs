@@ -35,6 +35,8 @@ public static class Host
 		Program.Start();
 	}
 
+	public static GameObject Object(string name) { return Player.objects.Find(o => o.name == name); }
+
 	// Runs the commands and returns what they printed.
 	public static string Run(params string[] commands)
 	{
@@ -42,5 +44,26 @@ public static class Host
 		foreach (string c in commands)
 			Program.Run(c);
 		return output.ToString();
+	}
+}
+
+public static class Levels
+{
+	// The menu, as the example shows it once the background has stopped and the title is up.
+	public static string Menu(string culture = "en-US")
+	{
+		Host.Fresh(culture);
+		Scenes.Register();
+		Player.LoadLevelNow(1);
+		return Host.Run("wait 3.5", "screen");
+	}
+
+	// A round in play: the briefing is clicked away and the fade has lifted.
+	public static void Round()
+	{
+		Host.Fresh();
+		Scenes.Register();
+		Player.LoadLevelNow(2);
+		Host.Run("wait 1.5", "click 400 240", "wait 1.5");
 	}
 }
