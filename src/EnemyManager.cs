@@ -67,7 +67,7 @@ public class EnemyManager : MonoBehaviour
 	{
 		if (Simulator.IsPlaying()) {
 			// Tries 2 spawns plus one more per 100 seconds played, stopping at the alive cap of 4.
-			for (int i = 0; i < 2 + Simulator.timerContinuous / 100; i++) {
+			for (int i = 0; i < 2 + (int) (Simulator.timerContinuous / 100); i++) {
 				if (enemies_alive < max_enemies_alive) {
 					// Counted before spawning; Explosion decrements it when the enemy dies.
 					enemies_alive++;

@@ -20,7 +20,7 @@ public class Weapon : MonoBehaviour
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             // Shots fire only when the click ray hits the screen-plane layer. The hit point
             // becomes the aim.
-            if(Physics.Raycast (ray, out hit, float.PositiveInfinity, Simulator.LAYER_SCREEN_PLANE))
+            if(Physics.Raycast (ray, out hit, float.PositiveInfinity, 1 << Simulator.LAYER_SCREEN_PLANE))
 			   Shoot(hit.point);
 		}
 	}

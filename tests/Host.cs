@@ -58,11 +58,25 @@ public static class Levels
 		return Host.Run("wait 3.5", "screen");
 	}
 
+	// The click on a world point of the level, whose camera sits at y 0.5 with 48 pixels a unit.
+	public static string Click(float x, float y)
+	{
+		return string.Format(CultureInfo.InvariantCulture, "click {0} {1}", 400 + 48 * x, 240 - 48 * (y - 0.5f));
+	}
+
+	public static GameObject Spawn(GameObject prefab, float x, float y)
+	{
+		return (GameObject) Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
+	}
+
+	public static EnemyManager Enemies { get { return Host.Object("EnemyManager").GetComponent<EnemyManager>(); } }
+
 	// A round in play: the briefing is clicked away and the fade has lifted.
 	public static void Round()
 	{
 		Host.Fresh();
 		Scenes.Register();
+		EnemyManager.max_enemies_alive = 0;
 		Player.LoadLevelNow(2);
 		Host.Run("wait 1.5", "click 400 240", "wait 1.5");
 	}

@@ -47,7 +47,6 @@ public class RoundTests
 	public void WarningSoundsEachSecondBelowTenThenTheRoundEnds()
 	{
 		Levels.Round();
-		EnemyManager.max_enemies_alive = 0;
 		Simulator.timer = 10.4f;
 		Assert.Contains("sound warning\n", Host.Run("wait 1.5", "screen").Replace("\r", ""));
 		Assert.False(Simulator.timeOver);
@@ -59,10 +58,8 @@ public class RoundTests
 	public void SummaryRatesTheAccuracyAndSubmitsTheScore()
 	{
 		Levels.Round();
-		EnemyManager.max_enemies_alive = 0;
-		EnemyManager manager = Host.Object("EnemyManager").GetComponent<EnemyManager>();
-		Object.Instantiate(manager.enemyCapsule, new Vector3(3, 1, 0), Quaternion.identity);
-		Host.Run("wait 0.1", "click 544 216", "wait 0.5", "click 100 100", "wait 0.5", "click 700 400", "wait 0.5", "click 100 400", "wait 1");
+		Levels.Spawn(Levels.Enemies.enemyCapsule, 3, 1);
+		Host.Run("wait 0.1", Levels.Click(3, 1), "wait 0.5", "click 100 100", "wait 0.5", "click 700 400", "wait 0.5", "click 100 400", "wait 1");
 		Assert.Equal(4, Simulator.shots);
 		Assert.Equal(1, Simulator.shotsSucces);
 		Summary();
