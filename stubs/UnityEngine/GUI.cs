@@ -40,7 +40,6 @@ namespace UnityEngine
 		{
 			public string kind, text;
 			public Rect rect;
-			public override string ToString() { return kind + " \"" + text + "\" " + rect; }
 		}
 
 		public static GUISkin skin = new GUISkin();

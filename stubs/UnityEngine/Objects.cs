@@ -30,12 +30,6 @@ namespace UnityEngine
 			return map[original];
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			Transform t = original is Component ? ((Component) original).transform : ((GameObject) original).transform;
-			return Instantiate(original, t.position, t.rotation);
-		}
-
 		// Takes effect at the frame's end.
 		public static void Destroy(Object o)
 		{
@@ -54,7 +48,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 
 		public GameObject(string name) { this.name = name; AddComponent(typeof(Transform)); Player.objects.Add(this); }
-		public GameObject() : this("New Game Object") { }
 
 		public bool active {
 			get { return isActive; }
@@ -75,7 +68,6 @@ namespace UnityEngine
 		public Light light { get { return GetComponent<Light>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public Component GetComponent(Type type)
 		{

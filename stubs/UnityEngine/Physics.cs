@@ -61,7 +61,7 @@ namespace UnityEngine
 		internal override Bounds WorldBounds { get { return new Bounds(WorldCenter, Vector3.Scale(size, transform.lossyScale)); } }
 	}
 
-	public enum ForceMode { Force, Impulse }
+	public enum ForceMode { Impulse }
 
 	public class Rigidbody : Component
 	{
@@ -70,7 +70,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			velocity += mode == ForceMode.Impulse ? force / mass : force * Time.deltaTime / mass;
+			velocity += force / mass;
 		}
 	}
 

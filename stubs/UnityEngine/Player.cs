@@ -240,7 +240,7 @@ namespace UnityEngine
 		public static int height = 480;
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { Escape }
 
 	// The host sets the state of each frame; positions are in pixels from the bottom-left.
 	public static class Input
@@ -260,7 +260,7 @@ namespace UnityEngine
 
 	public enum SystemLanguage { English, Spanish }
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{

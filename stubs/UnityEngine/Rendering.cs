@@ -76,7 +76,7 @@ namespace UnityEngine
 		public void Emit(int count) { particleCount += count; }
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleCenter }
 
 	public class GUIText : Behaviour
 	{
