@@ -238,7 +238,6 @@ public static class Scenes
 	{
 		GameObject o = Make(name, x, y, 0);
 		Show(o, width, height, name).enabled = false;
-		o.renderer.size = new Vector3(width, height, 1);
 		return o;
 	}
 

@@ -52,21 +52,26 @@ namespace UnityEngine
 
 		public bool IsPlaying(string clipName) { AnimationState s = this[clipName]; return s != null && s.enabled; }
 
-		// Stops the others (which rewind) and plays this one from where its time stands.
+		// Drops the queue, stops the others (which rewind) and plays this one from where its time stands.
 		public bool Play(string clipName)
 		{
-			autoPlayed = true;
 			AnimationState s = this[clipName];
 			if (s == null)
 				return false;
 			queue.Clear();
+			Start(s);
+			return true;
+		}
+
+		void Start(AnimationState s)
+		{
+			autoPlayed = true;
 			foreach (AnimationState other in states.Values)
 				if (other != s && other.enabled) {
 					other.enabled = false;
 					other.time = 0;
 				}
 			s.enabled = true;
-			return true;
 		}
 
 		// Starts once every other clip has stopped.
@@ -74,7 +79,7 @@ namespace UnityEngine
 		{
 			queue.Add(clipName);
 			if (!Playing())
-				Play(Dequeue());
+				Dequeue();
 		}
 
 		bool Playing()
@@ -85,14 +90,12 @@ namespace UnityEngine
 			return false;
 		}
 
-		string Dequeue()
+		void Dequeue()
 		{
-			string next = queue[0];
+			AnimationState next = this[queue[0]];
 			queue.RemoveAt(0);
-			List<string> rest = new List<string>(queue);
-			Play(next);
-			queue.AddRange(rest);
-			return next;
+			if (next != null)
+				Start(next);
 		}
 
 		internal void Advance(float deltaTime)

@@ -43,20 +43,15 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal List<Component> components = new List<Component>();
-		internal bool isActive = true;
+		public bool active = true;
 		public int layer;
 		public string tag = "Untagged";
 
 		public GameObject(string name) { this.name = name; AddComponent(typeof(Transform)); Player.objects.Add(this); }
 
-		public bool active {
-			get { return isActive; }
-			set { isActive = value; }
-		}
-
 		public void SetActiveRecursively(bool state)
 		{
-			isActive = state;
+			active = state;
 			foreach (Transform child in transform.children)
 				child.gameObject.SetActiveRecursively(state);
 		}
@@ -92,7 +87,7 @@ namespace UnityEngine
 			Component c = (Component) Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			components.Add(c);
-			if (!Player.building && Player.objects.Contains(this) && isActive && c is MonoBehaviour)
+			if (!Player.building && Player.objects.Contains(this) && active && c is MonoBehaviour)
 				Player.Send((MonoBehaviour) c, "Awake");
 			return c;
 		}
@@ -105,7 +100,7 @@ namespace UnityEngine
 			map[this] = copy;
 			copy.layer = layer;
 			copy.tag = tag;
-			copy.isActive = isActive;
+			copy.active = active;
 			map[transform] = copy.transform;
 			for (int i = 1; i < components.Count; i++) {
 				Component c = (Component) Activator.CreateInstance(components[i].GetType(), true);
@@ -122,7 +117,7 @@ namespace UnityEngine
 
 		internal void Awaken()
 		{
-			if (isActive)
+			if (active)
 				foreach (Component c in components.ToArray())
 					if (c is MonoBehaviour)
 						Player.Send((MonoBehaviour) c, "Awake");

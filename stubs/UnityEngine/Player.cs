@@ -143,7 +143,7 @@ namespace UnityEngine
 		{
 			List<T> found = new List<T>();
 			foreach (GameObject o in objects.ToArray())
-				if (o.isActive)
+				if (o.active)
 					foreach (Component c in o.components)
 						if (c is T)
 							found.Add((T) c);
@@ -153,7 +153,7 @@ namespace UnityEngine
 		static IEnumerable<MonoBehaviour> Live()
 		{
 			foreach (MonoBehaviour b in Components<MonoBehaviour>())
-				if (b && b.enabled && b.gameObject.isActive)
+				if (b && b.enabled)
 					yield return b;
 		}
 
@@ -204,7 +204,7 @@ namespace UnityEngine
 
 		static void Step(Routine r)
 		{
-			if (!r.owner || !r.owner.gameObject.isActive || !r.body.MoveNext()) {
+			if (!r.owner || !r.owner.gameObject.active || !r.body.MoveNext()) {
 				routines.Remove(r);
 				return;
 			}
