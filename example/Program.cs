@@ -48,8 +48,10 @@ public static class Program
 			break;
 		case "key":
 			Input.keys.Add((KeyCode) Enum.Parse(typeof(KeyCode), words[1]));
+			Input.keysDown.UnionWith(Input.keys);
 			Player.Frame();
 			Input.keys.Clear();
+			Input.keysDown.Clear();
 			break;
 		case "screen":
 			Player.Print(Screen());

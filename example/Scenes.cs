@@ -275,7 +275,8 @@ public static class Scenes
 		GameObject projectile = new GameObject("projectile");
 		Show(projectile, 0.2f, 0.2f, "projectile");
 		projectile.AddComponent<SphereCollider>().radius = 0.1f;
-		projectile.AddComponent<Rigidbody>();
+		// A heavy shot: its launch impulse of 1000 gives it 20 units a second.
+		projectile.AddComponent<Rigidbody>().mass = 50;
 		projectile.AddComponent<Projectile>().effectExplosion = explosion;
 		Player.MakePrefab(projectile);
 		Make("weapon", 0, 1, -10).AddComponent<Weapon>().projectilePrefab = projectile.transform;

@@ -21,7 +21,7 @@ public class AnimatedTextureUV : MonoBehaviour
 		int vIndex = index/uvAnimationTileX;
         
 		// V is measured from the bottom, so row 0 sits at the top: 1 - size.y - vIndex*size.y.
-		Vector2 offset = new Vector2(-uIndex*size.x, 1-size.y-vIndex*size.y);
+		Vector2 offset = new Vector2(uIndex*size.x, 1-size.y-vIndex*size.y);
 
 		GetComponent<Renderer>().material.SetTextureOffset("_MainTex", offset);
 	}

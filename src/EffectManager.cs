@@ -37,12 +37,12 @@ public class EffectManager : MonoBehaviour
 		areSoundsLoaded = false;
 
 
-		int audioDelay = 0;
+		float audioDelay = 0;
 		for (int i = 0; i < auxAudioClips.Length; i++) {
 
 			audioClips[i] = auxAudioClips[i];
-			// Clip length is cut to whole seconds, so a 2.7 second clip delays 2 seconds.
-			audioDelay = (int) Mathf.Max(audioDelay, audioClips[i].length);
+			// The delay is the longest clip's whole length, so a 2.7 second clip delays 2.7 seconds.
+			audioDelay = Mathf.Max(audioDelay, audioClips[i].length);
 			auxAudioClips[i] = null;
 			Play(i);
 		}

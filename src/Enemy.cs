@@ -154,8 +154,7 @@ public class Enemy : MonoBehaviour
 	public virtual void Explosion()
 	{
 		float timeBonus = 0;
-		// A teleporter hit mid-teleport is not killed and breaks the chain, yet its score is still
-		// added below.
+		// A teleporter hit mid-teleport is not killed, scores nothing and breaks the chain.
 		if (type != TYPE_TELE || gameObject.animation.IsPlaying("idle")) {
 			TextMesh textMesh = (TextMesh) Instantiate(scoreUp, new Vector3(transform.position.x, transform.position.y, -0.5f), scoreUp.transform.rotation);
 			EffectManager.Play(EffectManager.SFX_ENEMY_EXPLOSION);
@@ -173,15 +172,18 @@ public class Enemy : MonoBehaviour
 			
 			textMesh.text = "+" + timeBonus + "'";
 
-			// Chained kills multiply the time bonus by the chain count, rounded to hundredths;
-			// three cubes give +6.
-			if (Simulator.greatShotAllowed || Simulator.greatShotTimer - Simulator.timer > 3) {
+			// Kills within MIN_TIME_TO_GREAT_SHOT seconds of the last one chain: the time bonus is
+			// multiplied by the chain count, rounded to hundredths; three cubes give +6. A later kill
+			// starts a new chain.
+			if (Simulator.greatShotTimer - Simulator.timer <= Simulator.MIN_TIME_TO_GREAT_SHOT) {
 				if (Simulator.greatShotCounter > 1) {
 					timeBonus *= Simulator.greatShotCounter;
 					timeBonus = Mathf.Round(timeBonus*100)/100;
 					textMesh.text = TextLibrary.GetString(TextLibrary.TEXT_GREAT_SHOT) + "\n+" + timeBonus + "'";
 				}
-			}
+			} else
+				Simulator.greatShotCounter = 1;
+			Simulator.desireScore += score;
 
 		} else {
 			EffectManager.Play(EffectManager.SFX_SHOT);
@@ -190,8 +192,8 @@ public class Enemy : MonoBehaviour
 			Simulator.greatShotTimer = Simulator.timer;
 		}
 
-		Simulator.desireScore += score;
 		Simulator.timer += timeBonus; 
+		Simulator.greatShotTimer = Simulator.timer;
 	}
 
 	public virtual void SetEnemyType()

@@ -138,10 +138,9 @@ public class EnemyManager : MonoBehaviour
 			capsPercentLimit = 70;
 			telePercentLimit = 100;
 		} else if (secs < 200) {
-			// Capsule limit 0 here, so it is 40% gyro checked last, meaning 60% teleporters first
-			// and the rest gyros.
+			// Capsule and cube limits 0 here, so 60% teleporters first and the rest, 40%, gyros.
 			gyroPercentLimit = 40;
-			telePercentLimit = 100;
+			telePercentLimit = 60;
 		} else if (secs < 250) {
 			capsPercentLimit = 25;
 			cubePercentLimit = 50;

@@ -99,11 +99,13 @@ public class GameManager : MonoBehaviour
 			{
 				GameManager.storedLevel = PlayerPrefs.GetInt("storedLevel");
 				GameManager.storedScore = PlayerPrefs.GetInt("storedScore");
+				GameManager.storedCoins = PlayerPrefs.GetInt("storedCoins");
 				GameManager.allowContinue = true;
 			} else {
 				GameManager.allowContinue = false;
 				GameManager.storedLevel = 1;
 				GameManager.storedScore = 0;
+				GameManager.storedCoins = 0;
 			}
 			
 			if(PlayerPrefs.HasKey("rankedScore"))
@@ -166,7 +168,7 @@ public class GameManager : MonoBehaviour
 	
 	public static void NewGame() 
 	{	
-		GameManager.currentLevel = 60;
+		GameManager.currentLevel = 1;
 		GameManager.currentScore = 0;
 		GameManager.currentCoins = 0;
 	}
@@ -190,12 +192,12 @@ public class GameManager : MonoBehaviour
 	public static string GenerateScoreString() 
 	{		
 		// One filler character goes before each id and before the score.
-		string rndChar = ALPHANUMERIC[Random.Range(0, ALPHANUMERIC.Length-1)];
+		string rndChar = ALPHANUMERIC[Random.Range(0, ALPHANUMERIC.Length)];
 		// Each id gets a length prefix: ID_GAME 5 becomes "15", and 12 would become "212".
 		string idGame = (GameManager.ID_GAME <10 ? "1" : "2") + GameManager.ID_GAME;
-		string rndChar2 = ALPHANUMERIC[Random.Range(0, ALPHANUMERIC.Length-1)];
+		string rndChar2 = ALPHANUMERIC[Random.Range(0, ALPHANUMERIC.Length)];
 		string idRanking = (GameManager.ID_RANKING <10 ? "1" : "2") + GameManager.ID_RANKING;
-		string rndChar3 = ALPHANUMERIC[Random.Range(0, ALPHANUMERIC.Length-1)];
+		string rndChar3 = ALPHANUMERIC[Random.Range(0, ALPHANUMERIC.Length)];
 		// The score is sent multiplied by 7, so 100 becomes "700"; checked throws
 		// OverflowException for scores above 306783378.
 		string score =""+ checked(GameManager.currentScore*7);

@@ -399,7 +399,7 @@ public class Gibson : MonoBehaviour
                                                             animation.PlayQueued("shot_-22");
                                                         }
 
-                                                        currentAnimation = ANIM_AIM_DOWN_67;
+                                                        currentAnimation = ANIM_AIM_DOWN_22;
                                                     }
                                                     else
                                                     {
@@ -857,7 +857,7 @@ public class Gibson : MonoBehaviour
                 }
 
                 lineRenderer.SetPosition(0, source);
-                lineRenderer.SetPosition(1, direction * 100f);
+                lineRenderer.SetPosition(1, source + direction * 100f);
                 Simulator.greatShotCounter = 0;
                 Simulator.greatShotAllowed = false;
                 Simulator.greatShotTimer = Simulator.timer;

@@ -171,7 +171,8 @@ public class MainMenu : MonoBehaviour {
 			}
 			
 			// Escape closes credits or the system menu first and quits only when neither is open.
-			if (Input.GetKey(KeyCode.Escape)) {
+			// Only the frame the key goes down counts, so a held key does not quit as well.
+			if (Input.GetKeyDown(KeyCode.Escape)) {
 				if (showingCredits || showingSystemMenu) {
 					showingCredits = false;
 					showingSystemMenu = false;

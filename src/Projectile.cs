@@ -31,8 +31,8 @@ public class Projectile : MonoBehaviour {
 	public virtual void SetImpulse() {
 		shotVelocity = 1000;
 		timeLife	 = 100;
-		// The force is scaled by the frame time, so the launch strength depends on the frame rate.
-		gameObject.rigidbody.AddForce(transform.TransformDirection(Vector3.forward) * shotVelocity *Time.deltaTime, ForceMode.Impulse);
+		// One impulse at launch: the speed is shotVelocity over the rigidbody's mass at any frame rate.
+		gameObject.rigidbody.AddForce(transform.TransformDirection(Vector3.forward) * shotVelocity, ForceMode.Impulse);
 	}
 	
 	public void Main() {}

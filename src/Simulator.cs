@@ -55,6 +55,7 @@ public class Simulator : MonoBehaviour
 	private bool requestBackToMenu;
 	private bool requestRetry;
 	private float preLightIntensity;
+	private int preState = STATE_PLAYING;
 	private int briefingId;
 	private int briefingTextId;
 	private float frozenTimeCounter;
@@ -176,10 +177,17 @@ public class Simulator : MonoBehaviour
     		fade.FadeOn();
 			if (fade.IsFadeOnCompleted())
 			{
+				// Each request starts its load once; the state stays until the level goes.
 				if (requestBackToMenu)
+				{
+					requestBackToMenu = false;
 					StartCoroutine(LaunchBackToMenu());
+				}
 				else if (requestRetry)
+				{
+					requestRetry = false;
 					StartCoroutine(LaunchRetry());
+				}
 			}			
 		}		
 		else if (state == Simulator.STATE_STANDBY)
@@ -415,6 +423,9 @@ public class Simulator : MonoBehaviour
 	public virtual void  ShowBackToMenuWindow ()
 	{
 		// Pauses scaled time. BackToGame, LeaveGame and Retry each restore the scale to 1.
+		// BackToGame returns to the state the pause came from; a pause while paused keeps it.
+		if (state != STATE_STANDBY)
+			preState = state;
 		Time.timeScale = 0;
 		pointLight.light.intensity = 0;
 		showBackToMenuWindow = true;		
@@ -426,7 +437,7 @@ public class Simulator : MonoBehaviour
 		pointLight.light.intensity = preLightIntensity;
 		showBackToMenuWindow = false;
 		Time.timeScale = 1;
-		Simulator.state = STATE_PLAYING;
+		Simulator.state = preState;
 	}
 	
 	public virtual void  LeaveGame ()

@@ -74,7 +74,7 @@ public class TextLibrary : MonoBehaviour
 			// and order.
 			textLibraryEN = new UnityScript.Lang.Array(new object[] {string.Empty,				 
 			                          "\n\n\nAn original\nSample Studio game\n\nprogrammer:\nAlex Doe.\n\nGraphics:\nSam Roe\nJamie Poe\n\ncopyright sample studio 2011.\n\ninfo@studio.example\n\nwww.games.studio.example\n\nvisit our web.",
-			                          "vas a resetear los records\nEstas seguro?",
+			                          "You are going to reset the records\nAre you sure?",
 									  "Yes",
 									  "No",
 									  "\nAccept\n",
@@ -120,7 +120,7 @@ public class TextLibrary : MonoBehaviour
 			
 			textLibraryES = new UnityScript.Lang.Array(new object[] {string.Empty,
 			                          "\n\n\nUn juego original de\nSample Studio\n\nProgramado por:\nAlex Doe.\n\nGraficos:\nSam Roe\nJamie Poe\n\ncopyright sample studio 2011.\n\ninfo@studio.example\n\nwww.games.studio.example\n\nvisita nuestra página web.",
-			                          string.Empty,
+			                          "vas a resetear los records\nEstas seguro?",
 			                          "Si",
 			                          "No",
 			                          "\nAcceptar\n",

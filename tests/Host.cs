@@ -16,6 +16,7 @@ public static class Host
 		CultureInfo.CurrentCulture = new CultureInfo(culture);
 		typeof(GameManager).GetField("isInitialized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
 		TextLibrary.isInitialized = false;
+		GameManager.LANGUAGE = string.Empty;
 		WindowManager.isInitialized = false;
 		EffectManager.isSoundEnabled = true;
 		PlayerPrefs.values.Clear();

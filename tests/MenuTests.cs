@@ -54,6 +54,14 @@ public class MenuTests
 		Assert.DoesNotContain("button \"About us\"", Host.Run("click 760 440", "press Back", "wait 0.1", "screen"));
 		Assert.DoesNotContain("button \"About us\"", Host.Run("click 760 440", "key Escape", "screen"));
 		Assert.False(Player.quit);
+		Host.Run("click 760 440", "wait 0.1");
+		Input.keysDown.Add(KeyCode.Escape);
+		Input.keys.Add(KeyCode.Escape);
+		Host.Run("wait 0.02");
+		Input.keysDown.Clear();
+		Assert.DoesNotContain("button \"About us\"", Host.Run("wait 0.1", "screen"));
+		Input.keys.Clear();
+		Assert.False(Player.quit);
 		Assert.Contains("quit", Host.Run("key Escape"));
 	}
 

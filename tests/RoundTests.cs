@@ -29,6 +29,20 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void PauseInTheBriefingResumesTheBriefingAndItsFade()
+	{
+		Host.Fresh();
+		Scenes.Register();
+		EnemyManager.max_enemies_alive = 0;
+		Player.LoadLevelNow(2);
+		Assert.Contains("label \"Back to menu?\"", Host.Run("wait 1", "key Escape", "screen"));
+		Host.Run("press No", "wait 0.1");
+		Assert.Equal(Simulator.STATE_BRIEFING, Simulator.state);
+		Assert.DoesNotContain("texture fade", Host.Run("click 400 240", "wait 1.5", "screen"));
+		Assert.True(Simulator.IsPlaying());
+	}
+
+	[Fact]
 	public void RetryFromTheSummaryStartsANewRound()
 	{
 		Levels.Round();
@@ -93,7 +107,9 @@ public class RoundTests
 		Assert.False(GameManager.allowContinue);
 		GameManager.currentLevel = 3;
 		GameManager.currentScore = 100;
+		GameManager.currentCoins = 7;
 		GameManager.SaveProgress();
+		GameManager.storedCoins = 0;
 		typeof(GameManager).GetField("isInitialized", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
 		GameManager.Initialize();
 		Assert.True(GameManager.allowContinue);
@@ -101,6 +117,7 @@ public class RoundTests
 		GameManager.LoadGame();
 		Assert.Equal(3, GameManager.currentLevel);
 		Assert.Equal(100, GameManager.currentScore);
+		Assert.Equal(7, GameManager.currentCoins);
 		GameManager.ResetGame();
 		Assert.False(PlayerPrefs.HasKey("storedLevel"));
 		GameManager.SetRankedScore();

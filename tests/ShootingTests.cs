@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -86,6 +88,13 @@ public class ShootingTests
 			e.Explosion();
 		Assert.Equal(timer + 2 + 4 + 6, Simulator.timer, 0.001f);
 		Assert.Equal(3, Simulator.greatShotCounter);
+		Enemy late = Levels.Spawn(Levels.Enemies.enemyCube, 0, 4).GetComponent<Enemy>();
+		Host.Run("wait 0.02");
+		Simulator.timer -= 4;
+		timer = Simulator.timer;
+		late.Explosion();
+		Assert.Equal(timer + 2, Simulator.timer, 0.001f);
+		Assert.Equal(1, Simulator.greatShotCounter);
 	}
 
 	[Fact]
@@ -121,12 +130,14 @@ public class ShootingTests
 	{
 		Levels.Round();
 		EnemyManager.max_enemies_alive = 40;
-		(double time, string tag)[] bands = { (10, "Untagged"), (60, "e_gyro"), (100, "e_cube"), (150, "e_tele") };
-		foreach ((double time, string tag) in bands) {
+		(double time, string tags)[] bands = { (10, "Untagged"), (60, "e_gyro"), (100, "e_cube"), (150, "e_gyro e_tele") };
+		foreach ((double time, string tags) in bands) {
 			Simulator.timerContinuous = time;
 			Levels.Enemies.UpdateEnemiesPercent();
-			Levels.Enemies.Generate();
-			Assert.All(Player.objects.FindAll(o => o.name.EndsWith("(Clone)")), o => Assert.Equal(tag, o.tag));
+			for (int i = 0; i < 4; i++)
+				Levels.Enemies.Generate();
+			List<string> found = Player.objects.FindAll(o => o.name.EndsWith("(Clone)")).ConvertAll(o => o.tag);
+			Assert.Equal(tags, string.Join(" ", found.Distinct().OrderBy(t => t)));
 			Player.objects.FindAll(o => o.name.EndsWith("(Clone)")).ForEach(o => Object.Destroy(o));
 			Host.Run("wait 0.02");
 		}

@@ -38,6 +38,7 @@ public class StartTests
 		string leaving = Host.Run("click 400 240", "wait 0.3", "screen");
 		Assert.Contains("text \"Loading . . . \"", leaving);
 		Assert.Contains("music stopped", leaving);
+		Assert.Equal(1, GameManager.currentLevel);
 		Assert.Contains("level 2", Host.Run("wait 1.5"));
 	}
 

@@ -53,6 +53,8 @@ public class WorldTests
 		Player.objects.FindAll(o => o.name.EndsWith("(Clone)")).ForEach(o => Object.Destroy(o));
 		string fired = Host.Run(Levels.Click(0, 1), "screen");
 		Assert.Contains("projectile(Clone)", fired);
+		Rigidbody shot = Host.Object("projectile(Clone)").rigidbody;
+		Assert.Equal(1000 / shot.mass, shot.velocity.magnitude, 0.01f);
 		Assert.DoesNotContain("explosion(Clone)", fired);
 		string hit = Host.Run("wait 0.6", "screen");
 		Assert.DoesNotContain("projectile(Clone)", hit);

@@ -247,13 +247,14 @@ namespace UnityEngine
 	{
 		public static Vector3 mousePosition;
 		public static bool mouseDown, mouseHeld, mouseUp;
-		public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		public static HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
 
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 		public static bool GetButtonDown(string buttonName) { return buttonName == "Fire1" && mouseDown; }
 		public static bool GetButtonUp(string buttonName) { return buttonName == "Fire1" && mouseUp; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 	}
 
 	public enum RuntimePlatform { LinuxPlayer, IPhonePlayer }
