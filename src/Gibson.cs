@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -688,7 +687,7 @@ public class Gibson : MonoBehaviour
         shotPowerCounter = 0;
         onShotPower = true;
         // The label shows the remaining power shots, e.g. "x6" here and "x4" after two shots.
-        shotPowerText.text = RuntimeServices.op_Addition("x", shotPowerMaxCounter - shotPowerCounter);
+        shotPowerText.text = "x" + (shotPowerMaxCounter - shotPowerCounter);
         shotFlash.SetActiveRecursively(false);
         gun.gameObject.SetActiveRecursively(false);
         gun2.gameObject.SetActiveRecursively(true);
@@ -740,7 +739,7 @@ public class Gibson : MonoBehaviour
             particlesCab.Emit(1);
             // Only power shots advance the counter that UpdatShotPower checks.
             shotPowerCounter = checked(shotPowerCounter + 1);
-            shotPowerText.text = RuntimeServices.op_Addition("x", shotPowerMaxCounter - shotPowerCounter);
+            shotPowerText.text = "x" + (shotPowerMaxCounter - shotPowerCounter);
             CheckShot();
         }
     }
