@@ -92,7 +92,7 @@ public class Enemy : MonoBehaviour
 		if (collision != null) {
 			Transform colTransform = collision.transform;
 			if (thisTransform && colTransform)
-				if (collision.transform.gameObject.layer == 10 || collision.transform.gameObject.layer == 13)
+				if (collision.transform.gameObject.layer == Simulator.LAYER_ENEMY || collision.transform.gameObject.layer == Simulator.LAYER_ENEMY_ARMORED)
 					direction = (thisTransform.position - colTransform.position).normalized;
 
 			currentSpeed = (float) (defaultSpeed * (1 + Simulator.timerContinuous / 150) * 1.5f);

@@ -766,7 +766,7 @@ public class Gibson : MonoBehaviour
                 lineRenderer.SetPosition(1, hit.point);
                 // Layer 14 hits are treated as items. An Item component is expected on the hit
                 // object itself.
-                if (hit.transform.gameObject.layer == 14)
+                if (hit.transform.gameObject.layer == Simulator.LAYER_ITEM)
                 {
                     Simulator.shotsSucces = checked(Simulator.shotsSucces + 1);
                     Simulator.itemsSucces = checked(Simulator.itemsSucces + 1);
@@ -782,7 +782,7 @@ public class Gibson : MonoBehaviour
                 }
                 else
                 {
-                    if (hit.transform.gameObject.layer == 10)
+                    if (hit.transform.gameObject.layer == Simulator.LAYER_ENEMY)
                     {
                         Simulator.shotsSucces = checked(Simulator.shotsSucces + 1);
                         // Enemy colliders may be children, so the Enemy component is looked up on
@@ -800,7 +800,7 @@ public class Gibson : MonoBehaviour
                     }
                     else
                     {
-                        if (hit.transform.gameObject.layer == 13)
+                        if (hit.transform.gameObject.layer == Simulator.LAYER_ENEMY_ARMORED)
                         {
                             Simulator.shotsSucces = checked(Simulator.shotsSucces + 1);
                             if ((bool)hit.transform.parent)
@@ -883,7 +883,7 @@ public class Gibson : MonoBehaviour
             // The null check comes before the collision is read.
             if ((object)collision != null)
             {
-                if (collision.gameObject.layer == 10 || collision.gameObject.layer == 13)
+                if (collision.gameObject.layer == Simulator.LAYER_ENEMY || collision.gameObject.layer == Simulator.LAYER_ENEMY_ARMORED)
                 {
                     EffectManager.Play(EffectManager.SFX_DIE);
                     Instantiate(FX_wave, collision.transform.position, Quaternion.identity);

@@ -30,7 +30,7 @@ public class LinksManager : MonoBehaviour {
 				position.x			= positionLinkX;
 				linksOnGame[i].transform.position	= position;
 			}
-			posY			= 3.11f * i;
+			posY			= linkHeight * i;
 			position			= linksOnGame[i].transform.position;
 			position.y			= posY;
 			linksOnGame[i].transform.position		= position;
