@@ -770,8 +770,7 @@ public class Gibson : MonoBehaviour
                 {
                     Simulator.shotsSucces = checked(Simulator.shotsSucces + 1);
                     Simulator.itemsSucces = checked(Simulator.itemsSucces + 1);
-                    Item itemTemp = null;
-                    itemTemp = (Item)hit.transform.GetComponent(typeof(Item));
+                    Item itemTemp = (Item)hit.transform.GetComponent(typeof(Item));
                     itemTemp.Explosion();
                     if (hit.transform.gameObject.tag == "item_shot")
                     {
@@ -787,7 +786,7 @@ public class Gibson : MonoBehaviour
                         Simulator.shotsSucces = checked(Simulator.shotsSucces + 1);
                         // Enemy colliders may be children, so the Enemy component is looked up on
                         // the parent when there is one.
-                        if ((bool)hit.transform.parent)
+                        if (hit.transform.parent)
                         {
                             enemyTemp = (Enemy)hit.transform.parent.GetComponent(typeof(Enemy));
                         }
@@ -803,7 +802,7 @@ public class Gibson : MonoBehaviour
                         if (hit.transform.gameObject.layer == Simulator.LAYER_ENEMY_ARMORED)
                         {
                             Simulator.shotsSucces = checked(Simulator.shotsSucces + 1);
-                            if ((bool)hit.transform.parent)
+                            if (hit.transform.parent)
                             {
                                 enemyTemp = (Enemy)hit.transform.parent.GetComponent(typeof(Enemy));
                             }
@@ -881,7 +880,7 @@ public class Gibson : MonoBehaviour
         if (!Simulator.timeOver && alive)
         {
             // The null check comes before the collision is read.
-            if ((object)collision != null)
+            if (collision != null)
             {
                 if (collision.gameObject.layer == Simulator.LAYER_ENEMY || collision.gameObject.layer == Simulator.LAYER_ENEMY_ARMORED)
                 {

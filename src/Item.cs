@@ -34,9 +34,8 @@ public class Item : MonoBehaviour
         // The item faces a fixed point, and its x rotation is then forced to 90 so that its local
         // up axis follows the tilt.
         transform.LookAt(pointToLook);
-        int x = 90;
         Vector3 eulerAngles = transform.eulerAngles;
-        eulerAngles.x = x;
+        eulerAngles.x = 90;
         transform.eulerAngles = eulerAngles;
         // While the run is live and playing, the item falls along its local -up. After death or
         // time over it moves back up. While the run is live but not playing, it stays still.
@@ -44,12 +43,12 @@ public class Item : MonoBehaviour
         {
             if (Simulator.IsPlaying())
             {
-                thisTransform.Translate(-Vector3.up * Time.deltaTime * (float)currentSpeed);
+                thisTransform.Translate(-Vector3.up * Time.deltaTime * currentSpeed);
             }
         }
         else
         {
-            thisTransform.Translate(Vector3.up * Time.deltaTime * (float)currentSpeed);
+            thisTransform.Translate(Vector3.up * Time.deltaTime * currentSpeed);
         }
     }
 

@@ -13,7 +13,6 @@ public class ScoreUp : MonoBehaviour {
 	}
 	
 	public virtual void Update() {
-		var font = FontsManager.fonts[FontsManager.FONT_SMALL];
 		// The pop-up grows 0.1 per second in X and Y.
 		transform.localScale	= transform.localScale + new Vector3(0.1f,0.1f,0.0f) * Time.deltaTime;
 		var position	= transform.position;

@@ -257,11 +257,10 @@ public class Simulator : MonoBehaviour
 	{
 		if (EffectManager.AreSoundsLoaded())
 		{
-			int textTemp = (int) briefingTextId;
 			// An int modulo 1.0 is always 0, so one character is revealed per frame while sounds
 			// are loaded. It stops at the text length, which keeps the Substring in WindowBriefing
 			// in range.
-			if ((timerBriefing % 1.0) == 0 &&  briefingId < TextLibrary.GetString(textTemp).Length)
+			if ((timerBriefing % 1.0) == 0 &&  briefingId < TextLibrary.GetString(briefingTextId).Length)
 			{
 				EffectManager.Play(EffectManager.SFX_BRIEFING);
 				briefingId++;

@@ -29,8 +29,7 @@ public class Weapon : MonoBehaviour
 	{	
 		// The aim point is forced to z = -1, so projectiles always head toward that depth plane.
 		targetPos = new Vector3(targetPos.x, targetPos.y, -1);
-		Vector3 projectilePos = new Vector3( thisTransform.position.x, thisTransform.position.y, thisTransform.position.z );
-		Transform projectile = (Transform) Instantiate( projectilePrefab, projectilePos, Quaternion.identity );
+		Transform projectile = (Transform) Instantiate( projectilePrefab, thisTransform.position, Quaternion.identity );
 		projectile.transform.LookAt( targetPos );		
 		((Projectile) projectile.GetComponent("Projectile")).SetImpulse();    
 	}
