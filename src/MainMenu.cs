@@ -35,7 +35,7 @@ public class MainMenu : MonoBehaviour {
 	/// These use Screen.height when the field is set up, so on a 800 pixel screen the options start
 	/// at -80 and stop at 20.
 	/// </summary>
-	private float	initOptionsY			= (0)-Screen.height/10;
+	private float	initOptionsY			= -Screen.height/10;
 	private float	finalOptionsY			= Screen.height/40;
 	private float 	currentOptionsY;
 	private float 	impulse;

@@ -7,8 +7,8 @@ public class ScoreUp : MonoBehaviour {
     }
 
 	public virtual void Start() {
-		var T = (TextMesh)transform.GetComponent("TextMesh");
-		T.font = FontsManager.fonts[FontsManager.FONT_SMALL];
+		var textMesh = (TextMesh)transform.GetComponent("TextMesh");
+		textMesh.font = FontsManager.fonts[FontsManager.FONT_SMALL];
 		transform.renderer.material	= FontsManager.materials[FontsManager.FONT_SMALL]; 
 	}
 	
